@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class Globals : MonoBehaviour 
+{
+	/// <summary>
+	/// Runs once before first use of Globals, not per instance or scene.
+	/// </summary>
+	static Globals()
+	{
+		PlayerEnergy = 500;
+		CarEnergy = 200;
+		MissionHeader = "Training Day";
+		MissionObjective = "complete training";
+		NextLevelName = "Training1";
+	}
+
+	public virtual void Main()
+	{
+	}
+}
