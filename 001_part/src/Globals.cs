@@ -3,6 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public partial class Globals : MonoBehaviour 
 {
+	public static int PlayerEnergy, CarEnergy, InCar, MissionFailed, AdWatched;
+	public static string MissionHeader, MissionObjective, NextLevelName;
+
 	/// <summary>
 	/// Runs once before first use of Globals, not per instance or scene.
 	/// </summary>
