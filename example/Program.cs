@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public static class Program
 {
 	public static PlayerHealth player;
-	public static CarHealth car;
+	static CarHealth car;
 	public static Share share;
 	public static UnityFullAd fullAd;
 	static Text loading;

@@ -148,7 +148,7 @@ namespace UnityEngine
 		public override string ToString() => $"({x:F4}, {y:F4}, {z:F4}, {w:F4})";
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public record struct Touch(Vector2 position, TouchPhase phase);
 
