@@ -121,6 +121,7 @@ public class GameTests
 	public void AdsStayOffWherePlatformIsNotSupported()
 	{
 		Advertisement.isSupported = false;
+		Advertisement.isInitialized = false;
 		log.GetStringBuilder().Clear();
 		NewScene();
 		Assert.Contains("Platform not supported", log.ToString());
