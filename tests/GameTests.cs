@@ -67,6 +67,9 @@ public class GameTests
 		Assert.Equal(1, Count(o, "Instantiate DeadHero(Clone)"));
 		Assert.Contains("Destroy Player", o);
 		Assert.Contains("failed 1", o);
+		Play("restart");
+		NewScene();
+		Assert.Contains("player 480 (480)", Play("hit player 20"));
 	}
 
 	[Fact]
@@ -76,9 +79,10 @@ public class GameTests
 		var o = Play("hit car 150");
 		Assert.Contains("Instantiate WreckedCar(Clone)", o);
 		Assert.Contains("failed 0", o);
-		Globals.CarEnergy = 200;
+		Play("restart");
 		NewScene();
-		Assert.Contains("failed 1", Play("incar", "hit car 200"));
+		Assert.Contains("car 180 (180)", Play("hit car 20"));
+		Assert.Contains("failed 1", Play("incar", "hit car 180"));
 	}
 
 	[Fact]
@@ -96,12 +100,13 @@ public class GameTests
 		Assert.Equal(1, Count(o, "startActivity"));
 		Assert.Contains("setAction(android.content.Intent.ACTION_SEND)", o);
 		Assert.Contains("Check this game out", o);
-		Assert.Contains("setType(image/jpeg)", o);
+		Assert.Contains("setType(text/plain)", o);
 		Program.share.ShareButton();
 		Program.share.ShareButton();
 		Assert.Equal(1, Count(Play("", ""), "startActivity"));
 		Assert.Equal(0, Count(Play("touch 500 500", "", ""), "startActivity"));
 		Assert.Equal(1, Count(Play("touch 10 10", "", ""), "startActivity"));
+		Assert.True(Program.share.GetComponent<GUITexture>().enabled);
 	}
 
 	[Theory]

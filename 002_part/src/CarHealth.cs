@@ -22,8 +22,10 @@ public class CarHealth : MonoBehaviour
         anim = GetComponent<Animator> ();
         playerAudio = GetComponent<AudioSource> ();
         playerMovement = GetComponent<PlayerMovement> ();
-        // Health comes from Globals.CarEnergy, not startingHealthCar, so damage carries over
-        // between scenes.
+        // Health comes from Globals.CarEnergy, so damage carries over between scenes; a wrecked
+        // car starts again from startingHealthCar.
+        if (Globals.CarEnergy <= 0)
+            Globals.CarEnergy = startingHealthCar;
         currentHealthCar = Globals.CarEnergy;
         // Needs an object tagged "SliderCar" in the scene, or this throws.
         healthSliderCar = GameObject.FindGameObjectWithTag ("SliderCar").GetComponent<Slider>();

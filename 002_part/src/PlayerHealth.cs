@@ -22,8 +22,10 @@ public class PlayerHealth : MonoBehaviour
         anim = GetComponent<Animator> ();
         playerAudio = GetComponent<AudioSource> ();
         playerMovement = GetComponent<PlayerMovement> ();
-	    // Starts from Globals.PlayerEnergy, so health persists across scene loads; startingHealth
-	    // is not read here.
+	    // Starts from Globals.PlayerEnergy, so health persists across scene loads; after a death
+	    // it starts again from startingHealth.
+	    if (Globals.PlayerEnergy <= 0)
+	        Globals.PlayerEnergy = startingHealth;
 	    currentHealth = Globals.PlayerEnergy;
         healthSlider = GameObject.FindGameObjectWithTag ("Slider").GetComponent<Slider>();
   }

@@ -49,7 +49,7 @@ public class Share : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"),"Check this game out, Its great fun https://apps.example/details?id=com.example.game");
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
@@ -60,5 +60,7 @@ public class Share : MonoBehaviour {
 		// startActivity returns without waiting for the share sheet, so the flag clears right
 		// after launch.
 		isProcessing = false;
+		// Shows the button again after a touch hid it.
+		GetComponent<GUITexture>().enabled = true;
 	} 
 }
