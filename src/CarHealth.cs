@@ -49,7 +49,7 @@ public class CarHealth : MonoBehaviour
         currentHealthCar -= amount;
 		Globals.CarEnergy -= amount;
 
-		healthSliderCar.value = (float)currentHealthCar;
+		healthSliderCar.value = currentHealthCar;
 
         // isDead makes Death run once, since Destroy only takes effect after the frame and more
         // hits can land first.

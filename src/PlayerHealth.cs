@@ -49,7 +49,7 @@ public class PlayerHealth : MonoBehaviour
 		// Keep the global in step so the next scene starts with this reduced value.
 		Globals.PlayerEnergy -= amount;
 
-        healthSlider.value = (float)currentHealth;
+        healthSlider.value = currentHealth;
 
         // isDead guards against a second Death from hits landing before Destroy completes.
         if (currentHealth <= 0 && !isDead) {
