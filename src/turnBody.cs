@@ -10,10 +10,8 @@ public class turnBody : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // v restarts at zero each frame, so the yaw follows only this frame's axis reading and
-        // never accumulates.
-        float v=0.0f;
-        v = v + Input.GetAxis("Mouse Y") * sensitivityX;
+        // The yaw follows only this frame's axis reading and never accumulates.
+        float v = Input.GetAxis("Mouse Y") * sensitivityX;
         lowerSpine.eulerAngles = new Vector3(0, v, 0);
         lowerSpine.rotation = transform.rotation * lowerSpine.rotation;
 	}
